@@ -13,8 +13,8 @@ namespace Kopain
     {
         /// <summary>
         /// Deletes the oldest backups of this save file so that at most BackupFilesToKeep remain,
-        /// and returns the backup name for today. The name comes from BackupTemplate, with {0} as
-        /// the file name without extension and {1} as yyyyMMdd.
+        /// and returns the backup name for today, in the save file's folder. The name comes from
+        /// BackupTemplate, with {0} as the file name without extension and {1} as yyyyMMdd.
         /// </summary>
         internal static string EraseOld(string savefile)
         {
@@ -30,11 +30,11 @@ namespace Kopain
                                                               var backupPattern = new Regex(pattern);
                                                               return backupPattern.IsMatch(filename);
                                                           });
+            // Sorted by name, the first entries are the oldest, as the date in the name is
+            // yyyyMMdd. With fewer files than the limit, the loop does not run.
+            Array.Sort(backupFiles, StringComparer.Ordinal);
             var filesToDelete = new List<string>();
             var filesToKeep = KopainSetting.Instance.Settings.BackupFilesToKeep;
-            // Treats the first entries as the oldest. That holds only if GetFiles returns them in
-            // name order and the date sorts within the name, e.g. yyyyMMdd. With fewer files than
-            // the limit, the loop does not run.
             for (int i = 0; i < backupFiles.Length - filesToKeep; i++)
             {
                 filesToDelete.Add(backupFiles[i]);
@@ -43,7 +43,7 @@ namespace Kopain
             {
                 File.Delete(item);
             }
-            return String.Format(KopainSetting.Instance.Settings.BackupTemplate, savefileWOsuffix, DateTime.Today.ToString("yyyyMMdd"));
+            return Path.Combine(path, String.Format(KopainSetting.Instance.Settings.BackupTemplate, savefileWOsuffix, DateTime.Today.ToString("yyyyMMdd")));
         }
     }
 }

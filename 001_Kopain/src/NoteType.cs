@@ -150,14 +150,21 @@ public class NoteType {
         }
 
         internal NoteType AddSibling() {
+            NoteType result;
             if (null == _parent)
             {
-                return _root.AddChild();
+                result = _root.AddChild();
             }
             else
             {
-                return _parent.AddChild();
+                result = _parent.AddChild();
             }
+            // The new note goes right after this one, where the tree shows it.
+            System.Collections.Generic.List<NoteType> siblings = GetSiblingsList();
+            siblings.Remove(result);
+            siblings.Insert(GetIndex() + 1, result);
+            SetSiblings(siblings);
+            return result;
         }
 
         internal NoteType AddChild()

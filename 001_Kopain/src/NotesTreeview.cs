@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using ELRIREL.Templates.Tree;
+using ELRIREL.Hierarchy;
 using ELRIREL.Templates.Tuple;
 
 namespace Kopain
@@ -274,7 +274,7 @@ namespace Kopain
         /// <summary>
         /// With a single top-level node that has no children, nothing can move, so the method does
         /// nothing. The selection is cleared while the node is removed and reinserted, and is set
-        /// again only on success. An early return from a blocked move leaves SelectedNode null.
+        /// again afterwards. A blocked move returns before that and keeps the selection.
         /// </summary>
         internal void MoveNode(TreeNode node, MoveDirection direction)
         {
@@ -283,7 +283,6 @@ namespace Kopain
             }
             else
             {
-                this.SelectedNode = null;
                 int indexForSwapingInParents;
                 TreeNodeCollection parentNodeCollection;
                 switch (direction)
@@ -297,6 +296,7 @@ namespace Kopain
                             }
                             indexForSwapingInParents = node.Index;
                             parentNodeCollection = this.GetSiblings(node);
+                            this.SelectedNode = null;
                             node.Remove();
                             // Removing the node lowers no index before it, so inserting at the old
                             // index minus 1 places it one slot higher.
@@ -312,6 +312,7 @@ namespace Kopain
                             }
                             indexForSwapingInParents = node.Index;
                             parentNodeCollection = this.GetSiblings(node);
+                            this.SelectedNode = null;
                             node.Remove();
                             // After Remove the later siblings shift down by one, so inserting at
                             // the old index plus 1 lands it after the sibling that was below it.
@@ -330,6 +331,7 @@ namespace Kopain
                             // parent.
                             parentNodeCollection = node.Parent.Parent == null ? this.Nodes : node.Parent.Parent.Nodes;
                             int indexInNode = node.Parent.Index;
+                            this.SelectedNode = null;
                             node.Remove();
                             parentNodeCollection.Insert(indexInNode + 1, node);
                         }
@@ -345,6 +347,7 @@ namespace Kopain
                             // Moving right makes the node the last child of the sibling directly
                             // above it, so a first sibling cannot be moved right.
                             var newParent = this.GetSiblings(node)[indexInParent - 1];
+                            this.SelectedNode = null;
                             node.Remove();
                             newParent.Nodes.Add(node);
                         }

@@ -164,7 +164,15 @@ namespace Kopain
 
         private void mnuSavefileSave_Click(object sender, EventArgs e)
         {
-            SaveSavefile();
+            // Save current note changes.
+            if (null != tvNotes.SelectedNode)
+            {
+                SaveNote(tvNotes.GetSelectedNote());
+            }
+            if (null != _saveFile)
+            {
+                SaveSavefile();
+            }
         }
 
         // Create a MRU (Most Recently Used) list of files.
@@ -599,6 +607,8 @@ namespace Kopain
                 string backupFilename = Backup.EraseOld(_saveFile.FilenameWithPath);
                 File.Copy(_saveFile.FilenameWithPath, backupFilename, true);
             }
+            TitleBar.Instance.IsDirty = false;
+            Text = TitleBar.Instance.ToString();
             Debug.Unindent();
             Debug.WriteLine("SaveSavefile", "leave");
         }
@@ -694,27 +704,35 @@ namespace Kopain
             SaveSavefile();
         }
 
-        /// <summary>
-        /// Moves change only the tree; nothing is saved until a later save.
-        /// </summary>
         private void TreeNodeMoveUp()
         {
-            tvNotes.MoveActiveNode(NotesTreeview.MoveDirection.Up);
+            TreeNodeMove(NotesTreeview.MoveDirection.Up);
         }
 
         private void TreeNodeMoveDown()
         {
-            tvNotes.MoveActiveNode(NotesTreeview.MoveDirection.Down);
+            TreeNodeMove(NotesTreeview.MoveDirection.Down);
         }
 
         private void TreeNodeMoveLeft()
         {
-            tvNotes.MoveActiveNode(NotesTreeview.MoveDirection.Left);
+            TreeNodeMove(NotesTreeview.MoveDirection.Left);
         }
 
         private void TreeNodeMoveRight()
         {
-            tvNotes.MoveActiveNode(NotesTreeview.MoveDirection.Right);
+            TreeNodeMove(NotesTreeview.MoveDirection.Right);
+        }
+
+        /// <summary>
+        /// Moves change the tree and the model; nothing is saved until a later save, so the
+        /// caption marks the change unsaved.
+        /// </summary>
+        private void TreeNodeMove(NotesTreeview.MoveDirection direction)
+        {
+            tvNotes.MoveActiveNode(direction);
+            TitleBar.Instance.IsDirty = true;
+            Text = TitleBar.Instance.ToString();
         }
 
         /// <summary>

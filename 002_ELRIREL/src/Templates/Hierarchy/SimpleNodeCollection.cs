@@ -26,5 +26,26 @@ namespace ELRIREL.Templates.Hierarchy {
 					this.List[n] = value;                  
 				}
 			}
+
+			/// <summary>
+			/// True where a node of this collection holds a value equal to val.
+			/// </summary>
+			public bool HasValue(T val)
+			{
+				return null != GetByValue(val);
+			}
+
+			/// <summary>
+			/// The first node of this collection whose value equals val, or null.
+			/// </summary>
+			public SimpleNode<T> GetByValue(T val)
+			{
+				foreach (SimpleNode<T> node in this.List)
+				{
+					if (Equals(node.Value, val))
+						return node;
+				}
+				return null;
+			}
 	}
 }

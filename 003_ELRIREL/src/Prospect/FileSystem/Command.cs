@@ -26,17 +26,12 @@ namespace ELRIREL.Prospect.FileSystem
                 
                 p.Start();
                 
-                // The argument is multiplied by 1000, so it acts as seconds; e.g. 5 waits 5000 ms.
-                exited = p.WaitForExit(timeoutMilliSeconds*1000);
+                // The output is read while waiting, so a process can write more than the pipe holds.
+                System.Threading.Tasks.Task<string> output = p.StandardOutput.ReadToEndAsync();
+                exited = p.WaitForExit(timeoutMilliSeconds);
                 if (exited)
                 {
-                    
-                    // Output is only read after exit, so a process writing more than the pipe
-                    // buffer can block until the limit runs out.
-                    using (System.IO.StreamReader sr = p.StandardOutput)
-                    {
-                        result = sr.ReadToEnd();
-                    }
+                    result = output.Result;
                 }
                 else
                 {

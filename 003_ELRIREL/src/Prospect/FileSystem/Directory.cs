@@ -112,7 +112,7 @@ namespace ELRIREL.Prospect.FileSystem
         {
             // Trailing separators are dropped first so C:\a\b\ gives b rather than an empty
             // string.
-            directory = directory.TrimEnd('\\');
+            directory = directory.TrimEnd(System.IO.Path.DirectorySeparatorChar);
             if (System.IO.Path.IsPathRooted(directory))
             {
                 if (System.IO.Path.GetPathRoot(directory) == directory )
@@ -123,7 +123,7 @@ namespace ELRIREL.Prospect.FileSystem
             }
             if (directory.Contains(System.IO.Path.DirectorySeparatorChar.ToString()))
             {
-                string[] p = directory.Split('\\');
+                string[] p = directory.Split(System.IO.Path.DirectorySeparatorChar);
                 return p[p.Length - 1];
             }
             else
@@ -156,7 +156,7 @@ namespace ELRIREL.Prospect.FileSystem
 
             path = path.Substring(0, path.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
-            return path + "\\";
+            return path + System.IO.Path.DirectorySeparatorChar;
         }
 
         /// <summary>

@@ -405,8 +405,7 @@ namespace ELRIREL.Prospect.XML
                 throw new ArgumentNullException("doc2");
             }
 
-            // Only the first child of each document is checked, so a leading declaration or
-            // comment is taken as the root.
+            // The document elements are compared; a leading declaration or comment is passed over.
             string rootElementName1 = XMLHelper.GetRootElement(doc1).Name;
             string rootElementName2 = XMLHelper.GetRootElement(doc2).Name;
             if (rootElementName1 != rootElementName2)
@@ -527,13 +526,11 @@ namespace ELRIREL.Prospect.XML
                 throw new ArgumentNullException("doc", "There must be an xml document to have a root.");
             }
 
-            if(null == doc.FirstChild)
+            if(null == doc.DocumentElement)
             {
                 throw new RootElementMissingException();
             }
-            // Throws InvalidCastException when the first child is not an element, such as an XML
-            // declaration.
-            return (XmlElement)doc.FirstChild;
+            return doc.DocumentElement;
         }
 
         public static System.Xml.XmlElement GetRootElement(XmlElement elem)
@@ -547,9 +544,8 @@ namespace ELRIREL.Prospect.XML
             {
                 node = node.ParentNode;
             }
-            // Climbs to the document node and returns its first child, with the same cast as the
-            // document overload.
-            return (XmlElement)node.FirstChild;
+            // Climbs to the document node and returns its document element.
+            return ((XmlDocument)node).DocumentElement;
         }
 
         #region Helpers
@@ -598,8 +594,8 @@ namespace ELRIREL.Prospect.XML
 
         private static ElementList RecurseThrough(XmlDocument doc)
         {
-            // Starts at the first child, the same node GetRootElement uses.
-            return RecursesThrough(doc.ChildNodes[0]);
+            // Starts at the document element, the same node GetRootElement uses.
+            return RecursesThrough(doc.DocumentElement);
         }
 
         private static ElementList RecursesThrough(XmlNode node)
