@@ -35,5 +35,20 @@ namespace KopainTests
                 Assert.False(KopainSetting.Instance.Settings.HasMRUFile(file));
             }
         }
+
+        [Fact]
+        public void ARecentFileOpensAfterAFailedStart()
+        {
+            string other = Savefile(NewFolder(), Note("Other"));
+            KopainSetting.Instance.Settings.AddMRUFile(other);
+            Answer(Result(DialogResult.OK), Result(DialogResult.No));
+            using (var form = Start(Path.Combine(NewFolder(), "gone.xml.kop")))
+            {
+                Click(form, "mnuRecentFiles_DropDownOpening");
+                Get<ToolStripMenuItem>(form, "mnuRecentFiles").DropDownItems[1].PerformClick();
+                Assert.Equal("Other", Tree(form).Nodes[0].Text);
+                Assert.True(Tree(form).Enabled);
+            }
+        }
     }
 }

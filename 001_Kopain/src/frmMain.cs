@@ -188,8 +188,14 @@ namespace Kopain
         private void mnuMRUItem_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
-            SaveNote(tvNotes.GetSelectedNote());
-            SaveSavefile();
+            if (null != tvNotes.SelectedNode)
+            {
+                SaveNote(tvNotes.GetSelectedNote());
+            }
+            if (null != _saveFile)
+            {
+                SaveSavefile();
+            }
             LoadAndShowSavefile(menuItem.Text);
         }
 
