@@ -38,8 +38,8 @@ namespace Kopain
             // 
             // lblTitle
             // 
+            this.lblTitle.AutoSize = true;
             this.lblTitle.Location = new System.Drawing.Point(12, 15);
-            this.lblTitle.Size = new System.Drawing.Size(90, 13);
             this.lblTitle.Text = "&Title:";
             // 
             // txtTitle
@@ -51,8 +51,8 @@ namespace Kopain
             // 
             // lblId
             // 
+            this.lblId.AutoSize = true;
             this.lblId.Location = new System.Drawing.Point(12, 41);
-            this.lblId.Size = new System.Drawing.Size(90, 13);
             this.lblId.Text = "Id:";
             // 
             // txtId
@@ -65,8 +65,8 @@ namespace Kopain
             // 
             // lblFile
             // 
+            this.lblFile.AutoSize = true;
             this.lblFile.Location = new System.Drawing.Point(12, 67);
-            this.lblFile.Size = new System.Drawing.Size(90, 13);
             this.lblFile.Text = "File:";
             // 
             // txtFile
@@ -79,8 +79,8 @@ namespace Kopain
             // 
             // lblFileWithPath
             // 
+            this.lblFileWithPath.AutoSize = true;
             this.lblFileWithPath.Location = new System.Drawing.Point(12, 93);
-            this.lblFileWithPath.Size = new System.Drawing.Size(90, 13);
             this.lblFileWithPath.Text = "File with path:";
             // 
             // txtFileWithPath
@@ -93,8 +93,8 @@ namespace Kopain
             // 
             // lblRootPath
             // 
+            this.lblRootPath.AutoSize = true;
             this.lblRootPath.Location = new System.Drawing.Point(12, 119);
-            this.lblRootPath.Size = new System.Drawing.Size(90, 13);
             this.lblRootPath.Text = "Root path:";
             // 
             // txtRootPath
