@@ -164,15 +164,7 @@ namespace Kopain
 
         private void mnuSavefileSave_Click(object sender, EventArgs e)
         {
-            // Save current note changes.
-            if (null != tvNotes.SelectedNode)
-            {
-                SaveNote(tvNotes.GetSelectedNote());
-            }
-            if (null != _saveFile)
-            {
-                SaveSavefile();
-            }
+            SaveNoteAndSavefile();
         }
 
         // Create a MRU (Most Recently Used) list of files.
@@ -188,14 +180,7 @@ namespace Kopain
         private void mnuMRUItem_Click(object sender, EventArgs e)
         {
             ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
-            if (null != tvNotes.SelectedNode)
-            {
-                SaveNote(tvNotes.GetSelectedNote());
-            }
-            if (null != _saveFile)
-            {
-                SaveSavefile();
-            }
+            SaveNoteAndSavefile();
             LoadAndShowSavefile(menuItem.Text);
         }
 
@@ -450,16 +435,7 @@ namespace Kopain
                 // the new file replaces both.
                 if (DialogResult.OK == openFileDialog.ShowDialog(this))
                 {
-                    // Save current note changes.
-                    if (null != tvNotes.SelectedNode)
-                    {
-                        SaveNote(tvNotes.GetSelectedNote());
-                    }
-                    // Save savefile changes (including the above).
-                    if (null != _saveFile)
-                    {
-                        SaveSavefile();
-                    }
+                    SaveNoteAndSavefile();
                     // Open the new one.
                     LoadAndShowSavefile(openFileDialog.FileName);
                     // Save settings for the MRU list.
@@ -617,6 +593,23 @@ namespace Kopain
             Text = TitleBar.Instance.ToString();
             Debug.Unindent();
             Debug.WriteLine("SaveSavefile", "leave");
+        }
+
+        /// <summary>
+        /// Stores the selected note, if any, then writes the savefile, if one is open.
+        /// </summary>
+        private void SaveNoteAndSavefile()
+        {
+            // Save current note changes.
+            if (null != tvNotes.SelectedNode)
+            {
+                SaveNote(tvNotes.GetSelectedNote());
+            }
+            // Save savefile changes (including the above).
+            if (null != _saveFile)
+            {
+                SaveSavefile();
+            }
         }
 
         /// <summary>
