@@ -50,7 +50,7 @@ namespace KopainTests
         }
 
         [Fact]
-        public void MovesReorderTreeAndModelAndMarkTheCaption()
+        public void MovesAreSavedAtOnceAndLeaveTheCaptionUnmarked()
         {
             string file = Savefile(NewFolder(), Note("A", Note("A1")) + Note("B") + Note("C"));
             using (var form = Start(file))
@@ -58,19 +58,18 @@ namespace KopainTests
                 var tree = Tree(form);
                 var root = Get<Savefile>(form, "_saveFile").NoteRoot;
                 Click(form, "mnuTreeNodeMoveDown_Click");
-                Assert.Equal("B()A(A1())C()", Titles(tree.Nodes));
-                Assert.EndsWith(" *", form.Text);
+                Assert.Equal("B()A(A1())C()", Saved(file));
                 tree.SelectedNode = tree.Nodes[2];
                 Click(form, "mnuTreeNodeMoveRight_Click");
-                Assert.Equal("B()A(A1()C())", Titles(tree.Nodes));
+                Assert.Equal("B()A(A1()C())", Saved(file));
                 tree.SelectedNode = tree.Nodes[1].Nodes[0];
                 Click(form, "mnuTreeNodeMoveLeft_Click");
+                Assert.Equal("B()A(C())A1()", Saved(file));
                 Click(form, "mnuTreeNodeMoveUp_Click");
-                Assert.Equal("B()A1()A(C())", Titles(tree.Nodes));
-                Assert.Equal(Titles(tree.Nodes), Titles(root.Note));
-                Click(form, "mnuSavefileSave_Click");
+                Assert.Equal("B()A1()A(C())", Saved(file));
+                Assert.Equal(Saved(file), Titles(tree.Nodes));
+                Assert.Equal(Saved(file), Titles(root.Note));
                 Assert.Equal("Kopain - " + file, form.Text);
-                Assert.Equal(Titles(tree.Nodes), Saved(file));
             }
         }
 

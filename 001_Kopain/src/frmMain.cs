@@ -589,8 +589,6 @@ namespace Kopain
                 string backupFilename = Backup.EraseOld(_saveFile.FilenameWithPath);
                 File.Copy(_saveFile.FilenameWithPath, backupFilename, true);
             }
-            TitleBar.Instance.IsDirty = false;
-            Text = TitleBar.Instance.ToString();
             Debug.Unindent();
             Debug.WriteLine("SaveSavefile", "leave");
         }
@@ -703,35 +701,27 @@ namespace Kopain
             SaveSavefile();
         }
 
+        /// <summary>
+        /// A move reselects the node, which stores the note and writes the savefile.
+        /// </summary>
         private void TreeNodeMoveUp()
         {
-            TreeNodeMove(NotesTreeview.MoveDirection.Up);
+            tvNotes.MoveActiveNode(NotesTreeview.MoveDirection.Up);
         }
 
         private void TreeNodeMoveDown()
         {
-            TreeNodeMove(NotesTreeview.MoveDirection.Down);
+            tvNotes.MoveActiveNode(NotesTreeview.MoveDirection.Down);
         }
 
         private void TreeNodeMoveLeft()
         {
-            TreeNodeMove(NotesTreeview.MoveDirection.Left);
+            tvNotes.MoveActiveNode(NotesTreeview.MoveDirection.Left);
         }
 
         private void TreeNodeMoveRight()
         {
-            TreeNodeMove(NotesTreeview.MoveDirection.Right);
-        }
-
-        /// <summary>
-        /// Moves change the tree and the model; nothing is saved until a later save, so the
-        /// caption marks the change unsaved.
-        /// </summary>
-        private void TreeNodeMove(NotesTreeview.MoveDirection direction)
-        {
-            tvNotes.MoveActiveNode(direction);
-            TitleBar.Instance.IsDirty = true;
-            Text = TitleBar.Instance.ToString();
+            tvNotes.MoveActiveNode(NotesTreeview.MoveDirection.Right);
         }
 
         /// <summary>
