@@ -16,8 +16,10 @@ namespace KopainTests
             string newFile = Path.Combine(NewFolder(), "fresh.xml.kop");
             using (var form = Start(file))
             {
+                Text(form).Text = "edited";
                 Answer(FileName(newFile));
                 Click(form, "mnuSavefileNew_Click");
+                Assert.Contains("edited", File.ReadAllText(file));
                 Assert.True(File.Exists(newFile));
                 Assert.Equal("new note", Tree(form).Nodes[0].Text);
                 Assert.Equal(newFile, KopainSetting.Instance.Settings.GetLastUsedMRUFile());
@@ -36,6 +38,13 @@ namespace KopainTests
                 Click(form, "mnuSavefileOpen_Click");
                 Assert.Equal("B", Tree(form).Nodes[0].Text);
                 Assert.Contains("edited", File.ReadAllText(first));
+                string corrupt = Path.Combine(NewFolder(), "corrupt.xml.kop");
+                File.WriteAllText(corrupt, "not xml");
+                Answer(FileName(corrupt), Result(DialogResult.OK));
+                Click(form, "mnuSavefileOpen_Click");
+                Assert.Equal("Kopain - " + second, form.Text);
+                Assert.Equal(second, KopainSetting.Instance.Settings.GetLastUsedMRUFile());
+                Assert.True(Tree(form).Enabled && Text(form).Enabled);
             }
         }
             [Fact]

@@ -71,6 +71,7 @@ namespace KopainTests
             Assert.Equal("yx", first + second);
             Assert.Equal(new[] { 3, 5 }, ListHelper.Vee<int, int>(new List<int> { 1, 4, 9 }, (a, b) => b - a));
             Assert.Equal(2, ListHelper.VeeRecursive(new List<int> { 1, 4, 9 }, (a, b) => b - a));
+            Assert.Throws<ELRIREL.Exception.NotImplementedException>(() => ListHelper.VeeRecursive(new List<int>(), (a, b) => b - a));
             var headTail = new HeadTailList<int>(new[] { 1, 2, 3 });
             Assert.Equal(1, headTail.Head());
             Assert.True(new HeadTailList<int>(new[] { 2, 3 }).Equals(headTail.Tail()));
@@ -93,6 +94,8 @@ namespace KopainTests
             Assert.True(value.IsNull() && value.IsUpdated());
             Assert.Throws<System.NullReferenceException>(() => value.Value);
             Assert.False(new DBValue<int>().IsUpdated());
+            var none = new DBValue<string>(null);
+            Assert.True(none.IsNull() && !none.IsUpdated());
         }
 
         [Fact]
@@ -186,6 +189,9 @@ namespace KopainTests
             Assert.NotNull(result.SelectSingleNode("LIUSXML/SecondOnly/r/d"));
             Assert.Equal("2", result.SelectSingleNode("LIUSXML/FirstDiff/r/b").InnerText);
             Assert.Equal("3", result.SelectSingleNode("LIUSXML/SecondDiff/r/b").InnerText);
+            result = XMLHelper.Compare(Xml("<r xmlns=\"urn:x\"><a n=\"it's\">1</a></r>"), Xml("<r xmlns=\"urn:x\"><a n=\"it's\">2</a></r>"));
+            Assert.Equal("1", result.SelectSingleNode("LIUSXML/FirstDiff/r/a[@n=\"it's\"]").InnerText);
+            Assert.Throws<ELRIREL.Exception.NotImplementedException>(() => XMLHelper.Compare(Xml("<r><a/><a/></r>"), Xml("<r><a/></r>")));
             Assert.Throws<ELRIREL.Prospect.Exception.DifferentRootElementNamesException>(() => XMLHelper.Compare(Xml("<r/>"), Xml("<s/>")));
             Assert.Throws<ELRIREL.Prospect.Exception.RootElementMissingException>(() => XMLHelper.Compare(new XmlDocument(), Xml("<s/>")));
         }

@@ -32,6 +32,36 @@ namespace KopainTests
         }
 
         [Fact]
+        public void ARefusedSelectionKeepsTheNoteItLeaves()
+        {
+            string file = Savefile(NewFolder(), Note("A") + Note("B") + Note("C"));
+            using (var form = Start(file))
+            {
+                var tree = Tree(form);
+                tree.BeforeSelect += (sender, e) => e.Cancel = "B" == e.Node.Text;
+                tree.SelectedNode = tree.Nodes[1];
+                Assert.Equal("A", tree.SelectedNode.Text);
+                Text(form).Text = "still A";
+                tree.SelectedNode = tree.Nodes[2];
+                var notes = new Savefile(file).NoteRoot.Note;
+                Assert.Contains("still A", notes[0].Data);
+                Assert.DoesNotContain("still A", notes[1].Data);
+            }
+        }
+
+        [Fact]
+        public void AMissingLinkedFileIsNotWritten()
+        {
+            string folder = NewFolder();
+            string file = Savefile(folder, Note("A").Replace("file=\"\"", "file=\"gone.rtf\""));
+            var form = Start(file);
+            Assert.False(Text(form).Enabled);
+            Click(form, "mnuSavefileSave_Click");
+            form.Close();
+            Assert.False(File.Exists(Path.Combine(folder, "gone.rtf")));
+        }
+
+        [Fact]
         public void KeysFormatTheSelectionAndNavigate()
         {
             string file = Savefile(NewFolder(), Note("A", Note("A1")) + Note("B"));

@@ -24,9 +24,9 @@ namespace Kopain
             var backupFiles = ArrayHelper.KeepByFunction<string>(allFiles, delegate(string filename)
                                                           {
                                                               // BackupMatch is a format string with {0} for the
-                                                              // save file's base name. The result is used as a
-                                                              // regex and tested against the full path.
-                                                              var pattern = String.Format(KopainSetting.Instance.Settings.BackupMatch, savefileWOsuffix);
+                                                              // save file's base name, escaped. The result is used
+                                                              // as a regex and tested against the full path.
+                                                              var pattern = String.Format(KopainSetting.Instance.Settings.BackupMatch, Regex.Escape(savefileWOsuffix));
                                                               var backupPattern = new Regex(pattern);
                                                               return backupPattern.IsMatch(filename);
                                                           });

@@ -89,12 +89,15 @@ namespace Kopain
         }
         internal List<NoteType> GetChildrenList()
         {
+            if (null == Note) {
+                return new List<NoteType> ();
+            }
             return new List<NoteType> (Note);
         }
         internal List<NoteType> GetAllNotesDepthFirst ()
         {
             List<NoteType> noteList = new List<NoteType>();
-            foreach (NoteType note in Note) {
+            foreach (NoteType note in GetChildrenList()) {
                 GetAllNotesDepthFirst (noteList, note);
             }
             return noteList;

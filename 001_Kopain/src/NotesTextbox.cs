@@ -61,10 +61,10 @@ namespace Kopain
                 Raise_OnNavigate (NavigateTypes.Right);
             }
             else if (Common.CheckKeys (e.KeyData, System.Windows.Forms.Keys.F6, true)) {
-                Raise_SetFocusToPreviousPanel();
+                Raise_SetFocusToNextPanel();
             }
             else if (Common.CheckKeys (e.KeyData, System.Windows.Forms.Keys.F6 | System.Windows.Forms.Keys.Shift, true)) {
-                Raise_SetFocusToNextPanel();
+                Raise_SetFocusToPreviousPanel();
             }
             // The base handler always runs, including after a shortcut was handled above.
             base.OnKeyDown (e);

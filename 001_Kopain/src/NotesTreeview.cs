@@ -48,9 +48,12 @@ namespace Kopain
             {
                 Raise_OnBeforeBeforeSelect(_previousSelectedNode, e);
             }
-            // Updated even if a subscriber set e.Cancel, so after a cancelled selection the field
-            // names the refused node, not the one still shown as selected.
-            _previousSelectedNode = e.Node; 
+            base.OnBeforeSelect(e);
+            // A cancelled selection leaves the field on the node still shown as selected.
+            if (!e.Cancel)
+            {
+                _previousSelectedNode = e.Node;
+            }
         }
         #endregion
 

@@ -311,11 +311,12 @@ namespace Kopain
             {
                 visibleAndNote.Last.visible = visibleAndNote.First;
             }
-            // Without a savefile or a selected node there is nothing to write back.
+            // Without a savefile or a selected node there is nothing to write back, and a
+            // disabled text box holds only the "file not found" message.
             if (null != _saveFile)
             {
                 // Make sure the current note and its changes are saved before exiting.
-                if (null != tvNotes.SelectedNode)
+                if (null != tvNotes.SelectedNode && txtNote.Enabled)
                 {
                     SaveNote(NotesTreeview.GetNote(tvNotes.SelectedNode));
                 }
@@ -407,10 +408,7 @@ namespace Kopain
                 // template is copied over the chosen name, overwriting any existing file there.
                 if (DialogResult.OK == saveFileDialog.ShowDialog(this))
                 {
-                    if (null != _saveFile)
-                    {
-                        SaveSavefile();
-                    }
+                    SaveNoteAndSavefile();
                     String newFileTemplateFile = Constant.KopainPath + "\\" + KopainSetting.Instance.Settings.NewFileTemplate;
                     File.Copy(newFileTemplateFile, saveFileDialog.FileName, true);
                     LoadAndShowSavefile(saveFileDialog.FileName);
@@ -519,13 +517,14 @@ namespace Kopain
                     tvNotes.Enabled = true;
                     txtNote.Enabled = true;
                 }
-                TitleBar.Instance.Filename = filename ?? "";
+                // After a failed load the savefile held before stays, and so does its name.
+                TitleBar.Instance.Filename = null == _saveFile ? "" : _saveFile.FilenameWithPath;
                 Text = TitleBar.Instance.ToString();
                 // Only a file name that was passed in is pushed to the recent-files list and
                 // persisted.
                 if (null != filename)
                 {
-                    AddMRUFile(filename);
+                    AddMRUFile(_saveFile.FilenameWithPath);
                     KopainSetting.Instance.Save();
                 }
                 // An empty tree has no node to select. Otherwise the first root node is selected,
@@ -594,12 +593,13 @@ namespace Kopain
         }
 
         /// <summary>
-        /// Stores the selected note, if any, then writes the savefile, if one is open.
+        /// Stores the selected note, if any and not a "file not found" message, then writes the
+        /// savefile, if one is open.
         /// </summary>
         private void SaveNoteAndSavefile()
         {
             // Save current note changes.
-            if (null != tvNotes.SelectedNode)
+            if (null != tvNotes.SelectedNode && txtNote.Enabled)
             {
                 SaveNote(tvNotes.GetSelectedNote());
             }
@@ -729,7 +729,10 @@ namespace Kopain
         /// </summary>
         private void ExportSavefile()
         {
-            SaveNote(tvNotes.GetSelectedNote());
+            if (txtNote.Enabled)
+            {
+                SaveNote(tvNotes.GetSelectedNote());
+            }
             using (SaveFileDialog openFileDialog = new SaveFileDialog())
             {
                 openFileDialog.AddExtension = true;

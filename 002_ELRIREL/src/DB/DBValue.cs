@@ -14,7 +14,7 @@ namespace ELRIREL.DB
 		public DBValue() { ; }
 		public DBValue(T val)
 		{
-			_bOriginalIsNull = _isNull = false;
+			_bOriginalIsNull = _isNull = (null == (object)val);
 			_OriginalVal = _val = val;
 		}
 

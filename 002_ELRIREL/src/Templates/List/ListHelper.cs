@@ -240,8 +240,8 @@ namespace ELRIREL.Templates.List
 		public static void MoveRight<T>(List<T> lst, T item)
 		{
 			int index = lst.IndexOf(item);
-			// The item is already last, so there is nothing to do.
-			if (index == lst.Count - 1)
+			// The item is already last, or not in the list, so there is nothing to do.
+			if (index == lst.Count - 1 || -1 == index)
 				return;
 			lst.Remove(item);
 			lst.Insert(index + 1, item);
@@ -375,11 +375,12 @@ namespace ELRIREL.Templates.List
 		}
 
 		/// <summary>
-		/// Repeats Vee until one value remains. An empty list never reaches one item and keeps
-		/// recursing.
+		/// Repeats Vee until one value remains. An empty list throws.
 		/// </summary>
 		public static T VeeRecursive<T>(List<T> lstValues, VeeFunctionDelegate<T, T> func)
 		{
+			if (0 == lstValues.Count)
+				throw new ELRIREL.Exception.NotImplementedException("The method vee doesn't handle an empty list properly.");
 			if (1 == lstValues.Count)
 				return lstValues[0];
 			return VeeRecursive(Vee(lstValues, func), func);

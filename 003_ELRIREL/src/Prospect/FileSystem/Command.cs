@@ -35,6 +35,8 @@ namespace ELRIREL.Prospect.FileSystem
                 }
                 else
                 {
+                    // The child is stopped, so its handles and pipes close with it.
+                    p.Kill();
                     throw new Exception.TimeoutException(timeoutMilliSeconds);
                 }
             }

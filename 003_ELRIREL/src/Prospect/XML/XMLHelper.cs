@@ -62,7 +62,11 @@ namespace ELRIREL.Prospect.XML
             {
                 foreach (XmlAttribute xmlAttribute in attributeColl)
                 {
-                    this.Add(xmlAttribute);
+                    // A namespace declaration is no attribute to XPath, so it is left out.
+                    if ("http://www.w3.org/2000/xmlns/" != xmlAttribute.NamespaceURI)
+                    {
+                        this.Add(xmlAttribute);
+                    }
                 }
             }
 
@@ -77,9 +81,11 @@ namespace ELRIREL.Prospect.XML
 
                 foreach (Attribute attr in this)
                 {
-                    // Each attribute becomes an XPath predicate, e.g. name id and value 7 gives
-                    // [@id='7']; a value containing a single quote yields an invalid expression.
-                    result.Add(String.Format("[@{0}='{1}']", attr.Name, attr.Value));   
+                    // Each attribute becomes an XPath predicate on its local name, e.g. name id and
+                    // value 7 gives [@*[local-name()='id']='7']; a value holding a single quote is
+                    // joined by concat(), as XPath has no escape for it.
+                    string value = attr.Value.Contains("'") ? "concat('" + attr.Value.Replace("'", "', \"'\", '") + "')" : "'" + attr.Value + "'";
+                    result.Add(String.Format("[@*[local-name()='{0}']={1}]", attr.Name.Substring(attr.Name.IndexOf(':') + 1), value));
                 }
 
                 return ListHelper.Join(result);
@@ -164,9 +170,12 @@ namespace ELRIREL.Prospect.XML
                 next.AppendChild(this.CreateElement(node.OwnerDocument));                
             }
 
+            /// <summary>
+            /// The XPath step matches the local name, so elements in a namespace are found too.
+            /// </summary>
             internal string ToString()
             {
-                return String.Format("{0}{1}", _elementName, _attributes.ToString());
+                return String.Format("*[local-name()='{0}']{1}", _elementName.Substring(_elementName.IndexOf(':') + 1), _attributes.ToString());
             }
 
             internal string ToXPath()
@@ -456,8 +465,11 @@ namespace ELRIREL.Prospect.XML
             // that document" stays empty in both passes.
             Debug.Assert(0 == firstSecondOnlyElementList.Count, "Due to how we loop and call the Compare method secondOnly should never get any data.");
             Debug.Assert(0 == secondFirstOnlyElementList.Count, "Due to how we loop and call the Compare method secondOnly should never get any data.");
-            Debug.Assert(0 == firstCountDiffElementList.Count, "We do not know how to handle different counts.  Resolve when situation arises.");
-            Debug.Assert(0 == secondCountDiffElementList.Count, "We do not know how to handle different counts.  Resolve when situation arises.");
+            // Different counts have no place in the result, so they throw in every build.
+            if (0 != firstCountDiffElementList.Count || 0 != secondCountDiffElementList.Count)
+            {
+                throw new ELRIREL.Exception.NotImplementedException("We do not know how to handle different counts.  Resolve when situation arises.");
+            }
             Debug.Assert(firstDiffElementList.Count == secondDiffElementList.Count, "The diffs count must be same in both, otherwise the algorithm is wrong.");
             Debug.Assert(equalElementList.Count == secondEqualElementList.Count, "The equal match must be same in both, otherwise the algorithm is wrong.");
             
