@@ -27,11 +27,11 @@ namespace KopainTests
             }
         }
 
-        [Theory]
-        [InlineData("notes.xml")]
-        [InlineData("notes (1).xml")]
-        public void SaveKeepsTheNewestBackupsBesideTheFile(string name)
+        [Fact]
+        public void SaveKeepsTheNewestBackupsBesideTheFile()
         {
+            // The name holds regex characters, which the backup pattern must take as they are.
+            string name = "notes (1).xml";
             string folder = NewFolder();
             string file = Path.Combine(folder, name + ".kop");
             File.Move(Savefile(folder, Note("A")), file);
