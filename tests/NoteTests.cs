@@ -53,12 +53,14 @@ namespace KopainTests
         public void AMissingLinkedFileIsNotWritten()
         {
             string folder = NewFolder();
-            string file = Savefile(folder, Note("A").Replace("file=\"\"", "file=\"gone.rtf\""));
+            string file = Savefile(folder, Note("A", Note("A1")).Replace("file=\"\"", "file=\"gone.rtf\""));
             var form = Start(file);
             Assert.False(Text(form).Enabled);
             Click(form, "mnuSavefileSave_Click");
+            Tree(form).Nodes[0].Collapse();
             form.Close();
             Assert.False(File.Exists(Path.Combine(folder, "gone.rtf")));
+            Assert.False(new Savefile(file).NoteRoot.Note[0].Note[0].visible);
         }
 
         [Fact]

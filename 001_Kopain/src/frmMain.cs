@@ -311,16 +311,8 @@ namespace Kopain
             {
                 visibleAndNote.Last.visible = visibleAndNote.First;
             }
-            // Without a savefile or a selected node there is nothing to write back, and a
-            // disabled text box holds only the "file not found" message.
-            if (null != _saveFile)
-            {
-                // Make sure the current note and its changes are saved before exiting.
-                if (null != tvNotes.SelectedNode && txtNote.Enabled)
-                {
-                    SaveNote(NotesTreeview.GetNote(tvNotes.SelectedNode));
-                }
-            }
+            // Make sure the current note and its changes are saved before exiting.
+            SaveNoteAndSavefile();
         }
 
         private void HideApplication()
@@ -729,10 +721,7 @@ namespace Kopain
         /// </summary>
         private void ExportSavefile()
         {
-            if (txtNote.Enabled)
-            {
-                SaveNote(tvNotes.GetSelectedNote());
-            }
+            SaveNoteAndSavefile();
             using (SaveFileDialog openFileDialog = new SaveFileDialog())
             {
                 openFileDialog.AddExtension = true;
