@@ -19,7 +19,7 @@ namespace Kopain
 
         internal delegate void BeforeBeforeSelectDelegate(TreeNode previousNode, TreeViewCancelEventArgs eventArgsNextNode);
 
-        private BeforeBeforeSelectDelegate k;
+        private BeforeBeforeSelectDelegate onBeforeBeforeSelectMethods;
 
         /// <summary>
         /// Solves the problem the beforeSelect event had.
@@ -29,8 +29,8 @@ namespace Kopain
         /// </summary>
         internal event BeforeBeforeSelectDelegate OnBeforeBeforeSelect
         {
-            add { k += value; }
-            remove { k -= value; }
+            add { onBeforeBeforeSelectMethods += value; }
+            remove { onBeforeBeforeSelectMethods -= value; }
         }
 
         /// <summary>
@@ -472,10 +472,10 @@ namespace Kopain
         {
             // The handler is copied to a local, but the invocation reads the field again, so the
             // copy does not guard against a subscriber removed in between.
-            var handler = k;
+            var handler = onBeforeBeforeSelectMethods;
             if (null != handler)
             {
-                k(previousNode, eventArgsNextNode);
+                onBeforeBeforeSelectMethods(previousNode, eventArgsNextNode);
             }
         }
 
