@@ -722,19 +722,19 @@ namespace Kopain
         private void ExportSavefile()
         {
             SaveNoteAndSavefile();
-            using (SaveFileDialog openFileDialog = new SaveFileDialog())
+            using (SaveFileDialog saveFileDialog = new SaveFileDialog())
             {
-                openFileDialog.AddExtension = true;
-                openFileDialog.CheckPathExists = true;
-                openFileDialog.DefaultExt = "";
-                openFileDialog.FileName = Path.GetFileNameWithoutExtension(_saveFile.FilenameWithPath);
-                openFileDialog.OverwritePrompt = true;
-                openFileDialog.SupportMultiDottedExtensions = true;
+                saveFileDialog.AddExtension = true;
+                saveFileDialog.CheckPathExists = true;
+                saveFileDialog.DefaultExt = "";
+                saveFileDialog.FileName = Path.GetFileNameWithoutExtension(_saveFile.FilenameWithPath);
+                saveFileDialog.OverwritePrompt = true;
+                saveFileDialog.SupportMultiDottedExtensions = true;
 
-                if (DialogResult.OK == openFileDialog.ShowDialog(this))
+                if (DialogResult.OK == saveFileDialog.ShowDialog(this))
                 {
                     // Export the note recursively.
-                    Export.ExportSavefile(Path.GetDirectoryName(openFileDialog.FileName), Path.GetFileName(openFileDialog.FileName), _saveFile.NoteRoot.Note);
+                    Export.ExportSavefile(Path.GetDirectoryName(saveFileDialog.FileName), Path.GetFileName(saveFileDialog.FileName), _saveFile.NoteRoot.Note);
                 }
             }
         }
