@@ -30,12 +30,12 @@ namespace Kopain
         }
 
         /// <summary>
-        /// Esc is character 27. The form sees it even when a child control has focus, because the
-        /// designer sets KeyPreview.
+        /// The form sees Esc even when a child control has focus, because the designer sets
+        /// KeyPreview.
         /// </summary>
         private void frmMain_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (27 == e.KeyChar) // Esc
+            if ((char)Keys.Escape == e.KeyChar)
             {
                 switch (KopainSetting.Instance.Settings.KeyAction.Esc)
                 {
