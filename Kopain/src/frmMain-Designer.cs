@@ -213,10 +213,7 @@ namespace Kopain
 			// mnuTreeNodeAddSibling
 			// 
 			this.mnuTreeNodeAddSibling.Name = "mnuTreeNodeAddSibling";
-			this.mnuTreeNodeAddSibling.ShortcutKeys = ((System.Windows.Forms.Keys)((((System.Windows.Forms.Keys.Back | System.Windows.Forms.Keys.Space) 
-            | System.Windows.Forms.Keys.Shift)
-            | System.Windows.Forms.Keys.Control)
-            | System.Windows.Forms.Keys.Alt));
+			this.mnuTreeNodeAddSibling.ShortcutKeys = System.Windows.Forms.Keys.Down | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Alt;
 			this.mnuTreeNodeAddSibling.Size = new System.Drawing.Size(246, 22);
 			this.mnuTreeNodeAddSibling.Text = "Add &sibling";
 			this.mnuTreeNodeAddSibling.Click += new System.EventHandler(this.mnuTreeNodeAddSibling_Click);
@@ -224,12 +221,7 @@ namespace Kopain
 			// mnuTreeNodeAddChild
 			// 
 			this.mnuTreeNodeAddChild.Name = "mnuTreeNodeAddChild";
-			this.mnuTreeNodeAddChild.ShortcutKeys = ((System.Windows.Forms.Keys)((((((System.Windows.Forms.Keys.LButton | System.Windows.Forms.Keys.RButton) 
-            | System.Windows.Forms.Keys.MButton)
-            | System.Windows.Forms.Keys.Space)
-            | System.Windows.Forms.Keys.Shift)
-            | System.Windows.Forms.Keys.Control)
-            | System.Windows.Forms.Keys.Alt));
+			this.mnuTreeNodeAddChild.ShortcutKeys = System.Windows.Forms.Keys.Right | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.Alt;
 			this.mnuTreeNodeAddChild.Size = new System.Drawing.Size(246, 22);
 			this.mnuTreeNodeAddChild.Text = "Add &child";
 			this.mnuTreeNodeAddChild.Click += new System.EventHandler(this.mnuTreeNodeAddChild_Click);
@@ -248,10 +240,7 @@ namespace Kopain
 			// mnuTreeNodeMoveUp
 			// 
 			this.mnuTreeNodeMoveUp.Name = "mnuTreeNodeMoveUp";
-			this.mnuTreeNodeMoveUp.ShortcutKeys = ((System.Windows.Forms.Keys)((((System.Windows.Forms.Keys.RButton | System.Windows.Forms.Keys.MButton) 
-            | System.Windows.Forms.Keys.Space)
-            | System.Windows.Forms.Keys.Shift)
-            | System.Windows.Forms.Keys.Alt));
+			this.mnuTreeNodeMoveUp.ShortcutKeys = System.Windows.Forms.Keys.Up | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Alt;
 			this.mnuTreeNodeMoveUp.Size = new System.Drawing.Size(197, 22);
 			this.mnuTreeNodeMoveUp.Text = "&Up";
 			this.mnuTreeNodeMoveUp.Click += new System.EventHandler(this.mnuTreeNodeMoveUp_Click);
@@ -259,9 +248,7 @@ namespace Kopain
 			// mnuTreeNodeMoveDown
 			// 
 			this.mnuTreeNodeMoveDown.Name = "mnuTreeNodeMoveDown";
-			this.mnuTreeNodeMoveDown.ShortcutKeys = ((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.Back | System.Windows.Forms.Keys.Space) 
-            | System.Windows.Forms.Keys.Shift)
-            | System.Windows.Forms.Keys.Alt));
+			this.mnuTreeNodeMoveDown.ShortcutKeys = System.Windows.Forms.Keys.Down | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Alt;
 			this.mnuTreeNodeMoveDown.Size = new System.Drawing.Size(197, 22);
 			this.mnuTreeNodeMoveDown.Text = "&Down";
 			this.mnuTreeNodeMoveDown.Click += new System.EventHandler(this.mnuTreeNodeMoveDown_Click);
@@ -269,10 +256,7 @@ namespace Kopain
 			// mnuTreeNodeMoveLeft
 			// 
 			this.mnuTreeNodeMoveLeft.Name = "mnuTreeNodeMoveLeft";
-			this.mnuTreeNodeMoveLeft.ShortcutKeys = ((System.Windows.Forms.Keys)((((System.Windows.Forms.Keys.LButton | System.Windows.Forms.Keys.MButton) 
-            | System.Windows.Forms.Keys.Space)
-            | System.Windows.Forms.Keys.Shift)
-            | System.Windows.Forms.Keys.Alt));
+			this.mnuTreeNodeMoveLeft.ShortcutKeys = System.Windows.Forms.Keys.Left | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Alt;
 			this.mnuTreeNodeMoveLeft.Size = new System.Drawing.Size(197, 22);
 			this.mnuTreeNodeMoveLeft.Text = "&Left";
 			this.mnuTreeNodeMoveLeft.Click += new System.EventHandler(this.mnuTreeNodeMoveLeft_Click);
@@ -280,11 +264,7 @@ namespace Kopain
 			// mnuTreeNodeMoveRight
 			// 
 			this.mnuTreeNodeMoveRight.Name = "mnuTreeNodeMoveRight";
-			this.mnuTreeNodeMoveRight.ShortcutKeys = ((System.Windows.Forms.Keys)(((((System.Windows.Forms.Keys.LButton | System.Windows.Forms.Keys.RButton) 
-            | System.Windows.Forms.Keys.MButton)
-            | System.Windows.Forms.Keys.Space)
-            | System.Windows.Forms.Keys.Shift)
-            | System.Windows.Forms.Keys.Alt));
+			this.mnuTreeNodeMoveRight.ShortcutKeys = System.Windows.Forms.Keys.Right | System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.Alt;
 			this.mnuTreeNodeMoveRight.Size = new System.Drawing.Size(197, 22);
 			this.mnuTreeNodeMoveRight.Text = "&Right";
 			this.mnuTreeNodeMoveRight.Click += new System.EventHandler(this.mnuTreeNodeMoveRight_Click);
