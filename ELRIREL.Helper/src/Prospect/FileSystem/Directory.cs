@@ -138,7 +138,7 @@ namespace ELRIREL.Prospect.FileSystem
         /// </summary>
         public static string GetParentPath(string path)
         {
-            if (null == (object)path)
+            if (null == path)
             {
                 throw new ArgumentNullException("path", "The path was null.");
             }

@@ -281,15 +281,7 @@ namespace ELRIREL.Prospect.XML
 
             internal string ToString()
             {
-                List<Element> l = new List<Element>();
-                foreach(Element e in this)
-                {
-                    l.Add(e);
-                }
-
-                string ret = ListHelper.Join(ListHelper.Apply<string, Element>(l, delegate(Element elem) { return elem.ToString(); }), '/');
-
-                return ret;
+                return ListHelper.Join(ListHelper.Apply<string, Element>(this, delegate(Element elem) { return elem.ToString(); }), '/');
             }
 
             /// <summary>
@@ -441,23 +433,21 @@ namespace ELRIREL.Prospect.XML
             // Each element of doc1 is looked up by its XPath in both documents.
             foreach (Element path in pathes1)
             {
-                Element currentPath = path;
-                XmlNodeList nodes1 = doc1.SelectNodes(currentPath.ToXPath());
-                XmlNodeList nodes2 = doc2.SelectNodes(currentPath.ToXPath());
+                XmlNodeList nodes1 = doc1.SelectNodes(path.ToXPath());
+                XmlNodeList nodes2 = doc2.SelectNodes(path.ToXPath());
 
                 // Equal and differing paths are recorded from doc1's side.
-                Compare(nodes1, nodes2, currentPath, equalElementList, firstOnlyElementList, firstSecondOnlyElementList, firstDiffElementList, firstCountDiffElementList);
+                Compare(nodes1, nodes2, path, equalElementList, firstOnlyElementList, firstSecondOnlyElementList, firstDiffElementList, firstCountDiffElementList);
             }
 
             // Swapped arguments: "first only" for this pass means only in doc2, so the list filled
             // here is secondOnly.
             foreach (Element path in pathes2)
             {
-                Element currentPath = path;
-                XmlNodeList nodes1 = doc1.SelectNodes(currentPath.ToXPath());
-                XmlNodeList nodes2 = doc2.SelectNodes(currentPath.ToXPath());
+                XmlNodeList nodes1 = doc1.SelectNodes(path.ToXPath());
+                XmlNodeList nodes2 = doc2.SelectNodes(path.ToXPath());
 
-                Compare(nodes2, nodes1, currentPath, secondEqualElementList, secondOnlyElementList, secondFirstOnlyElementList, secondDiffElementList, secondCountDiffElementList);
+                Compare(nodes2, nodes1, path, secondEqualElementList, secondOnlyElementList, secondFirstOnlyElementList, secondDiffElementList, secondCountDiffElementList);
             }
 
 
